@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; attaching it changes nothing.
+/// </summary>
+public class CameraTextureTool : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

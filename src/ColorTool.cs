@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class ColorTool : MonoBehaviour {
+	public string key;
+	private byte red;
+	private byte green;
+	private byte blue;
+	
+	private static int red_color = 0;
+	private static int green_color = 1;
+	private static int blue_color = 2;
+	void Start () {
+		JsonTools js = new JsonTools();
+		string color = JsonTools.getStringColor(key);
+		// getStringColor never returns null, so a missing key paints the object white.
+		if(color != null) {
+			red = getIntColor(color, red_color);
+			green = getIntColor(color, green_color);
+			blue = getIntColor(color, blue_color);	
+			renderer.material.shader = Shader.Find("Diffuse");
+	        // The alpha byte here is 1 out of 255.
+	        renderer.material.SetColor("_Color", new Color32(red, green, blue,1));
+		}
+	}
+	void Update () {
+		
+	}
+	/// <summary>
+	/// Reads one channel's two hex digits from an "rrggbb" string: index 0 is red, 1 green, 2 blue.
+	/// "ff8000" gives 255, 128, 0. Shorter or non-hex strings throw.
+	/// </summary>
+	static byte getIntColor(string st, int color) {
+		string tmp = st.Substring(color * 2, 2);
+		int num = int.Parse(tmp, System.Globalization.NumberStyles.HexNumber);
+	    return (byte)num;
+	}
+	public static Color getColor(string key) {
+		string color = JsonTools.getStringColor(key);
+		if(color != null) {
+			byte r = getIntColor(color, red_color);
+			byte g = getIntColor(color, green_color);
+			byte b = getIntColor(color, blue_color);
+		    Color c = new Color32(r,g,b,255);
+		    return c;
+		}
+		// Black is reached only for a null string, which getStringColor never returns.
+		return new Color32(0,0,0,255);
+	}
+}
