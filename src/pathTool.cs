@@ -13,7 +13,10 @@ public class pathTool : MonoBehaviour {
 
 	public static string getPath(string filename){
 
-		// The path points inside the packaged Android archive, so baseURL plays no part here.
+		// A base URL set by the outside command wins; else the path points inside the packaged
+		// Android archive.
+		if(baseURL != null)
+			return baseURL + filename;
 		string path = "jar:file://" + Application.dataPath + "!/assets/" + filename;
 		return path;
 	}

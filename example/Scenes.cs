@@ -1,0 +1,71 @@
+// The host's part: builds each scene's objects and the prefabs as a scene file and the inspector
+// would hold them, packs assets/ as an Android build does, and boots the game.
+using System;
+using System.IO;
+using System.IO.Compression;
+using UnityEngine;
+
+public static class Scenes {
+
+	static string archive;
+
+	// A fresh start of the app; "cube" has the cube jumper as scene 1, the ball modes a menu and a game.
+	// A base URL is sent to the ReloudTriger object as the Android app does.
+	public static void Boot(string mode, string baseUrl) {
+		JsonTools.json = null;
+		pathTool.baseURL = null;
+		ReloudTriger.relouder = null;
+		GameEventManager.GameStart = null;
+		GameEventManager.GameOver = null;
+		Application.dataPath = Archive();
+		Application.Boot(mode == "cube" ? new[] { "loader", "cube" } : new[] { "loader", "menu", "game" }, Build);
+		if(baseUrl != null)
+			GameObject.Find("reloader").SendMessage("SetBaseURL", baseUrl);
+	}
+
+	public static void Run(int frames) {
+		for(int i = 0; i < frames; i++)
+			Application.Frame();
+	}
+
+	static string Archive() {
+		if(archive == null) {
+			archive = Path.Combine(AppContext.BaseDirectory, "game.apk");
+			File.Delete(archive);
+			ZipFile.CreateFromDirectory(Path.Combine(AppContext.BaseDirectory, "assets"), archive, CompressionLevel.Fastest, true);
+		}
+		return archive;
+	}
+
+	static T Add<T>(string name, float x, float y) where T : Component, new() {
+		GameObject g = new GameObject(name);
+		g.transform.position = new Vector3(x, y);
+		return g.AddComponent<T>();
+	}
+
+	static T Child<T>(Component parent, string name, float x, float y) where T : Component, new() {
+		T c = Add<T>(name, x, y);
+		c.transform.parent = parent.transform;
+		return c;
+	}
+
+	static void Build(string scene) {
+		if(scene == "loader") {
+			Add<getJson>("loader", 0, 0);
+			Add<ReloudTriger>("reloader", 0, 0);
+		} else if(scene == "menu") {
+			NGUITool gui = Add<NGUITool>("menu", 0, 0);
+			gui.Title = Child<UILabel>(gui, "Title", 0, 3);
+			gui.SdkVsSdk = Child<UILabel>(gui, "SdkVsSdk", 0, 0);
+			gui.YouVsSdk = Child<UILabel>(gui, "YouVsSdk", 0, -3);
+			Add<LevelLoader>("levelLoader", 0, 0);
+			MainCamera();
+		}
+	}
+
+	static void MainCamera() {
+		Camera c = Add<Camera>("Main Camera", 0, 0);
+		c.orthographicSize = 10;
+		c.gameObject.AddComponent<CameraTool>().key = "CameraColor";
+	}
+}
