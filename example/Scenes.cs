@@ -60,6 +60,36 @@ public static class Scenes {
 			gui.YouVsSdk = Child<UILabel>(gui, "YouVsSdk", 0, -3);
 			Add<LevelLoader>("levelLoader", 0, 0);
 			MainCamera();
+		} else if(scene == "game") {
+			ControlGame game = Add<ControlGame>("game", 0, 0);
+			game.count = Child<UILabel>(game, "count", 0, 9);
+			game.pauseScreen = Child<UILabel>(game, "pauseScreen", 0, 0).gameObject;
+			game.pauseScreen.SetActive(false);
+			BallDetection flour = Add<BallDetection>("flour", 0, -9);
+			flour.gameObject.AddComponent<Renderer>();
+			flour.gameObject.AddComponent<TextureTool>().url = "FlourImage";
+			Transform walls = new GameObject("Walls").transform;
+			Child<Collider>(walls, "wallLeft", -6, 0);
+			Child<Collider>(walls, "wallRight", 6, 0);
+			SpriteRenderer background = Add<SpriteRenderer>("background", 0, 0);
+			background.sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(.5f, .5f), 50f);
+			background.gameObject.AddComponent<TextureTool2D>().url = "BackgroundImage";
+			background.gameObject.AddComponent<ColorTool2D>().key = "BackgroundColor";
+			background.gameObject.AddComponent<ScreenTool>();
+			MainCamera();
+			GameObject ball = new GameObject("ball");
+			ball.AddComponent<Rigidbody2D>().gravityScale = 0;
+			ball.AddComponent<BallGravity>();
+			ball.AddComponent<SpriteRenderer>();
+			ball.AddComponent<ColorTool2D>().key = "BallColor";
+			Resources.Add(ball);
+			foreach(string name in new[] { "Player1", "Player2" }) {
+				GameObject player = new GameObject(name);
+				player.AddComponent<Rigidbody2D>();
+				player.AddComponent<Renderer>();
+				player.AddComponent<ColorTool>().key = name + "Color";
+				Resources.Add(player);
+			}
 		}
 	}
 

@@ -18,8 +18,7 @@ public class ColorTool : MonoBehaviour {
 			green = getIntColor(color, green_color);
 			blue = getIntColor(color, blue_color);	
 			renderer.material.shader = Shader.Find("Diffuse");
-	        // The alpha byte here is 1 out of 255.
-	        renderer.material.SetColor("_Color", new Color32(red, green, blue,1));
+	        renderer.material.SetColor("_Color", new Color32(red, green, blue,255));
 		}
 	}
 	void Update () {

@@ -159,7 +159,7 @@ public class ControlGame : MonoBehaviour {
 	virtual public void Update () {
 	  Timer();
 	  	// The first Escape pauses and shows pauseScreen. Escape while it is shown loads the menu,
-	  	// with timeScale left at 0. OnResume undoes the pause.
+	  	// with timeScale back at 1. OnResume undoes the pause.
 	  	if(Input.GetKeyDown(KeyCode.Escape))
 		{	
 			Time.timeScale = 0f;
@@ -169,6 +169,7 @@ public class ControlGame : MonoBehaviour {
 			}
 			else
 			{
+				Time.timeScale = 1f;
 				Application.LoadLevel("menu");
 			}
 		}
@@ -180,17 +181,17 @@ public class ControlGame : MonoBehaviour {
 	}
 	/// <summary>
 	/// A ball landing at x &lt; 0 gives the point to the right side, otherwise to the left. The
-	/// player on the landing side serves next.
+	/// player who scored serves next.
 	/// </summary>
 	public void EndRound() {
 		if(ball != null) {
 			if (ball.transform.position.x < 0) {
 				
 				rightWins++;
-				WinPlayer = leftPlayer;
+				WinPlayer = rightPlayer;
 			} else {
 				leftWins++;
-				WinPlayer = rightPlayer;
+				WinPlayer = leftPlayer;
 			}	
 		}
 		count.text = leftWins.ToString() + " : " + rightWins.ToString();
@@ -217,7 +218,7 @@ public class ControlGame : MonoBehaviour {
 	}
 	
 	public Directrion GetFirstPlayer() {
-		float playerNumber = Random.Range(-1,1);
+		float playerNumber = Random.Range(-1f,1f);
 		return (playerNumber>0)?Directrion.Right:Directrion.Left;
 	}
 	

@@ -12,9 +12,10 @@ public class LevelLoader : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only returns the mode; this object is not destroyed here.
+	/// Returns the mode and destroys this object, so no loader outlives the game it started.
 	/// </summary>
 	public virtual PlayersAmount GiveGameTypeAndKillYourSelf(){
+		Destroy(gameObject);
 		return gametype;
 	}
 	
@@ -37,8 +38,7 @@ public class LevelLoader : MonoBehaviour {
 	}
 	
 	public virtual void Update() {
-	   // Escape quits the app wherever this object exists, including after the scene change, since
-	   // it persists.
+	   // Escape quits the app from the menu; the game destroys this object once it has the mode.
 	   if(Input.GetKeyDown(KeyCode.Escape)){
         Application.Quit();    
     }
