@@ -20,6 +20,10 @@ static class Program {
 		Console.WriteLine("scene 0 draws: " + string.Join(", ", GUI.drawn));
 		Scenes.Run(3);
 		Console.WriteLine("scene: " + Application.loadedLevelName);
+		if(mode == "cube") {
+			PlayCube();
+			return 0;
+		}
 		Menu();
 		PlayBall(mode);
 		Console.WriteLine("the menu again:");
@@ -60,13 +64,52 @@ static class Program {
 			flour.SendMessage("OnCollisionEnter2D", new Collision2D(game.ball));
 			Console.WriteLine("ball lands at x " + landing + ", count " + game.count.text);
 		}
-		Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
 		Console.WriteLine("Escape: timeScale " + Time.timeScale + ", pause screen shown " + game.pauseScreen.activeSelf);
 		game.gameObject.SendMessage("OnResume");
 		Console.WriteLine("OnResume: timeScale " + Time.timeScale + ", pause screen shown " + game.pauseScreen.activeSelf);
-		Press(KeyCode.Escape);
-		Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
 		Console.WriteLine("Escape twice: scene " + Application.loadedLevelName + ", timeScale " + Time.timeScale);
+	}
+
+	// The start tap, then taps on the right and left halves by turns; the host moves the ragdoll as
+	// its velocity and gravity would and keeps the camera at its highest point. Then it touches a
+	// wall and an obstacle.
+	static void PlayCube() {
+		bool over = false;
+		GameEventManager.GameOver += () => over = true;
+		Cube cube = GameObject.Find("ragdoll").GetComponent<Cube>();
+		Rigidbody body = cube.GetComponent<Rigidbody>();
+		Transform camera = Camera.main.transform;
+		GameEventManager.TriggerGameStart();
+		Console.WriteLine("start tap");
+		for(int frame = 0; cube.scores <= 105 && !over; frame++) {
+			if(frame % 25 == 0)
+				Scenes.Tap(frame % 50 == 0 ? 1000 : 200);
+			else
+				Application.Frame();
+			body.velocity = body.velocity + new Vector3(0, -9.81f * Time.deltaTime, 0);
+			cube.transform.Translate(body.velocity.x * Time.deltaTime, body.velocity.y * Time.deltaTime, 0);
+			camera.position = new Vector3(0, Math.Max(camera.position.y, cube.transform.position.y));
+			if(Camera.main.WorldToViewportPoint(cube.transform.position).y < 0)
+				cube.gameObject.SendMessage("OnBecameInvisible");
+			if(frame % 100 == 0)
+				CubeStatus(cube, over);
+		}
+		CubeStatus(cube, over);
+		cube.gameObject.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("Element1")));
+		Console.WriteLine("touches a Wall: over " + over);
+		cube.gameObject.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("smallObstacles").transform.GetChild(0).gameObject));
+		Console.WriteLine("touches an obstacle: over " + over + ", best score saved " + PlayerPrefs.GetInt("hight_score_cube"));
+	}
+
+	static void CubeStatus(Cube cube, bool over) {
+		Transform small = GameObject.Find("smallObstacles").transform;
+		Console.WriteLine("score " + cube.scores + ", over " + over + ", best " + PlayerPrefs.GetInt("hight_score_cube")
+			+ ", elements at y " + GameObject.Find("Element1").transform.position.y + " and " + GameObject.Find("Element2").transform.position.y
+			+ ", bars " + GameObject.Find("obstacles/left").transform.localScale.x.ToString("F2") + " and " + GameObject.Find("obstacles/right").transform.localScale.x.ToString("F2") + " wide"
+			+ ", small obstacles at " + small.GetChild(0).position + " turned " + small.GetChild(0).eulerAngles.z.ToString("F0") + " and " + small.GetChild(1).position);
 	}
 
 	static void Players(ControlGame game) {
@@ -74,8 +117,4 @@ static class Program {
 			Console.WriteLine("  " + p.name + " (" + p.GetComponent<ControlPlayer>().GetType().Name + ") at " + p.transform.position);
 	}
 
-	static void Press(KeyCode key) {
-		Input.pressed.Add(key);
-		Application.Frame();
-	}
 }

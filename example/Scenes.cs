@@ -28,6 +28,17 @@ public static class Scenes {
 			Application.Frame();
 	}
 
+	public static void Press(KeyCode key) {
+		Input.pressed.Add(key);
+		Application.Frame();
+	}
+
+	// A tap: mouse button 0 at this x.
+	public static void Tap(float x) {
+		Input.mousePosition = new Vector3(x, 300);
+		Press(KeyCode.Mouse0);
+	}
+
 	static string Archive() {
 		if(archive == null) {
 			archive = Path.Combine(AppContext.BaseDirectory, "game.apk");
@@ -90,6 +101,27 @@ public static class Scenes {
 				player.AddComponent<ColorTool>().key = name + "Color";
 				Resources.Add(player);
 			}
+		} else if(scene == "cube") {
+			Cube cube = Add<Cube>("ragdoll", 0, 0);
+			cube.jumpVelocity = new Vector3(2, 10, 0);
+			cube.gameObject.AddComponent<Rigidbody>();
+			Add<Camera>("Main Camera", 0, 0).orthographicSize = 10;
+			WallManager shaft = Add<WallManager>("shaft", 0, 0);
+			Child<Collider>(shaft, "Element1", 0, 0).gameObject.tag = "Wall";
+			Child<Collider>(shaft, "Element2", 0, 20).gameObject.tag = "Wall";
+			ObstacleController bars = Add<ObstacleController>("obstacles", 0, 8);
+			bars.left = Child<Collider>(bars, "left", -6.5f, 8).transform;
+			bars.right = Child<Collider>(bars, "right", 6.5f, 8).transform;
+			bars.minSize = 1;
+			bars.maxSize = 5;
+			bars.minDistance = 4;
+			bars.minSpeed = 1;
+			bars.maxSpeed = 3;
+			GameObject small = new GameObject("SmallObstacle");
+			small.AddComponent<SmallObstacle>();
+			small.AddComponent<Collider>();
+			Resources.Add(small);
+			Add<SmallObstacleController>("smallObstacles", 0, 14).prefab = small;
 		}
 	}
 

@@ -28,17 +28,17 @@ public class SmallObstacle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (CubeScript.scores > 50) {
+		if (CubeScript.scores >= 50) {
 			if (CubeScript.scores == 50) {
 				rotation = Random.Range(min_rotation, max_rotation);
 			}
 			transform.Rotate(0f,0f,rotation); 
 		}
-		if (CubeScript.scores > 100) {
+		if (CubeScript.scores >= 100) {
 			if (CubeScript.scores == 100) {
-				direction = (Random.Range(0, 1) == 0) ? 1 : -1;
+				direction = (Random.Range(0, 2) == 0) ? 1 : -1;
 			}
-			if (translation == 5) {
+			if (Mathf.Abs(translation) >= 5) {
 				translation = 0f;
 				direction = direction * -1;
 			}

@@ -24,11 +24,6 @@ public class BallGameTests {
 		return new[] { game.leftPlayer, game.rightPlayer }.Select(p => p.GetComponent<ControlPlayer>().GetType().Name).ToArray();
 	}
 
-	static void Press(KeyCode key) {
-		Input.pressed.Add(key);
-		Application.Frame();
-	}
-
 	static void Hit(string target, GameObject other, string message = "OnCollisionEnter2D") {
 		GameObject.Find(target).SendMessage(message, new Collision2D(other));
 	}
@@ -48,12 +43,12 @@ public class BallGameTests {
 		Assert.Equal("game", Application.loadedLevelName);
 		Assert.Equal(new[] { "ControlPlayerHuman", "ControlPlayerAI" }, Controllers(game));
 		Assert.False(GameObject.Find("levelLoader"));
-		Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
 		Assert.False(Application.quitRequested);
 
 		Scenes.Boot("you-vs-sdk", null);
 		Scenes.Run(3);
-		Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
 		Assert.True(Application.quitRequested);
 	}
 
@@ -92,14 +87,14 @@ public class BallGameTests {
 	[Fact]
 	public void EscapePausesOnResumeGoesOnAndEscapeWhilePausedOpensTheMenuRunning() {
 		ControlGame game = Game("OnSDKvsHuman");
-		Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(game.pauseScreen.activeSelf);
 		game.gameObject.SendMessage("OnResume");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(game.pauseScreen.activeSelf);
-		Press(KeyCode.Escape);
-		Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
+		Scenes.Press(KeyCode.Escape);
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
 	}
@@ -116,7 +111,7 @@ public class BallGameTests {
 		Hit("flour", game.leftPlayer);
 		Hit("flour", game.leftPlayer, "OnCollisionExit2D");
 		Hit("flour", game.rightPlayer);
-		Press(KeyCode.W);
+		Scenes.Press(KeyCode.W);
 		Assert.Equal(0, Body(game.leftPlayer).velocity.y);
 		Assert.True(Body(game.rightPlayer).velocity.y > 0);
 		Assert.Equal("0 : 0", game.count.text);
