@@ -79,6 +79,8 @@ public class CubeTests {
 		Cube cube = Cube();
 		Transform left = GameObject.Find("obstacles/left").transform;
 		Transform right = GameObject.Find("obstacles/right").transform;
+		ObstacleController bars = GameObject.Find("obstacles").GetComponent<ObstacleController>();
+		bars.minSpeed = bars.maxSpeed = 2;
 		List<float> sums = new List<float>();
 		List<float> narrowest = new List<float>();
 		for(int i = 0; i < 1000; i++) {
