@@ -9,6 +9,7 @@ public class Cube : MonoBehaviour {
 	private Vector3 pos = new Vector3(0, 1, 0);
 	private Rigidbody myRigidbody;
 	private bool isGamePlayed;
+	private bool jump;
 	
 	// Use this for initialization
 	void Start () {
@@ -43,6 +44,11 @@ public class Cube : MonoBehaviour {
 	void Update () {
 		if(isGamePlayed == false)
 		    return;
+		// A tap is seen only in the frame it happens, which may have no physics step; the jump is
+		// kept for the next FixedUpdate.
+		if (Input.GetKeyDown(KeyCode.Mouse0)) {
+			jump = true;
+		}
 		if (scores < 0) {
 			scores = 0;
 		}
@@ -56,7 +62,8 @@ public class Cube : MonoBehaviour {
 	void FixedUpdate () {
 		if(isGamePlayed == false)
 		    return;
-		if (Input.GetKeyDown(KeyCode.Mouse0)) {
+		if (jump) {
+			jump = false;
 			var vel = jumpVelocity;
 
 			// A tap on the left half of the screen flips x, so the cube jumps leftwards.
@@ -68,6 +75,11 @@ public class Cube : MonoBehaviour {
 			myRigidbody.AddForceAtPosition( vel, pos, ForceMode.VelocityChange );
 		}		
 	}
+	void OnDestroy () {
+		GameEventManager.GameStart -= HandleGameStart;
+		GameEventManager.GameOver -= HandleGameOver;
+	}
+
 	void OnCollisionEnter(Collision c)
     {
         // Touching anything except an object tagged "Wall" ends the game.

@@ -25,11 +25,16 @@ public class CubeTests {
 		Cube cube = Cube();
 		Rigidbody body = cube.GetComponent<Rigidbody>();
 		Scenes.Tap(100);
+		Application.Frame();
 		Assert.Equal(0, body.velocity.y);
 		GameEventManager.TriggerGameStart();
+		// At 100 frames a second every other frame has no physics step; both taps fall on one.
+		Time.step = 0.01f;
 		Scenes.Tap(100);
+		Application.Frame();
 		Assert.Equal(new Vector3(-2, 10, 0), body.velocity);
 		Scenes.Tap(1200);
+		Application.Frame();
 		Assert.Equal(new Vector3(2, 10, 0), body.velocity);
 		cube.transform.position = new Vector3(0, 3.7f);
 		Application.Frame();
