@@ -10,7 +10,6 @@ public class ColorTool2D : MonoBehaviour {
 	private static int green_color = 1;
 	private static int blue_color = 2;
 	void Start () {
-		JsonTools js = new JsonTools();
 		string color = JsonTools.getStringColor(key);
 		// getStringColor never returns null, so a missing key tints the sprite white.
 		if(color != null) {
@@ -29,9 +28,7 @@ public class ColorTool2D : MonoBehaviour {
 	/// "00ff40" gives 0, 255, 64. Bad input throws.
 	/// </summary>
 	static byte getIntColor(string st, int color) {
-		string tmp = st.Substring(color * 2, 2);
-		int num = int.Parse(tmp, System.Globalization.NumberStyles.HexNumber);
-	    return (byte)num;
+	    return (byte)int.Parse(st.Substring(color * 2, 2), System.Globalization.NumberStyles.HexNumber);
 	}
 	public static Color getColor(string key) {
 		string color = JsonTools.getStringColor(key);
@@ -39,8 +36,7 @@ public class ColorTool2D : MonoBehaviour {
 			byte r = getIntColor(color, red_color);
 			byte g = getIntColor(color, green_color);
 			byte b = getIntColor(color, blue_color);
-		    Color c = new Color32(r,g,b,255);
-		    return c;
+		    return new Color32(r,g,b,255);
 		}
 		// White is reached only for a null string, which getStringColor never returns.
 		return new Color32(255,255,255,255);

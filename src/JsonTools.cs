@@ -14,8 +14,7 @@ public class JsonTools {
 		getJson();
 		if(json != null) {
 			IDictionary dictionary = (IDictionary)Json.Deserialize(json);	
-			string _string = (string)dictionary[key];
-			return _string;
+			return (string)dictionary[key];
 		}
 		return null;
 	}

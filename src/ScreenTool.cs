@@ -13,7 +13,7 @@ public class ScreenTool : MonoBehaviour {
 		float orthoSize = Camera.main.orthographicSize * 2.0f;
 		// Visible world width equals the visible height times the screen aspect, e.g. 10 units
 		// high on 1920x1080 gives about 17.8 wide.
-		float scale = orthoSize/(float)Screen.height*(float)Screen.width;
+		float scale = orthoSize/Screen.height*Screen.width;
 		transform.localScale =new Vector3(scale / sr.sprite.bounds.size.x,orthoSize / sr.sprite.bounds.size.y, 1);
 	}
 }

@@ -14,8 +14,7 @@ public class TextureTool2D : MonoBehaviour {
 		sr.enabled = false;
 		WWW www = new WWW(pathTool.getPath(JsonTools.getString(url)));
 		yield return www;
-		Texture2D t = null;
-		t = www.texture;
+		Texture2D t = www.texture;
 		if (JsonTools.getString (url).Length > 2 && t != null) {
 			Sprite sprite = Sprite.Create (t,new Rect(0,0,t.width,t.height),new Vector2(.5f,.5f),50f);
 			// The renderer is re-enabled even if the request failed, showing the previous sprite.

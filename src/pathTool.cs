@@ -17,7 +17,6 @@ public class pathTool : MonoBehaviour {
 		// Android archive.
 		if(baseURL != null)
 			return baseURL + filename;
-		string path = "jar:file://" + Application.dataPath + "!/assets/" + filename;
-		return path;
+		return "jar:file://" + Application.dataPath + "!/assets/" + filename;
 	}
 }
