@@ -207,14 +207,14 @@ public class ControlGame : MonoBehaviour {
 	
 	/// <summary>
 	/// The guard makes a round end only once per ball, and NewBall clears it. Resetting timeInited
-	/// makes the 3 s delay count from now.
+	/// makes the endRoundTime delay count from now.
 	/// </summary>
 	public void BallOnTheFlour() {
 		if(ballOnTheFlour) return;
 		ballOnTheFlour = true;
 		EndRound();
 		timeInited = false;
-		Timer(3);
+		Timer(endRoundTime);
 	}
 	
 	public Directrion GetFirstPlayer() {
