@@ -27,8 +27,8 @@ public class ColorTool : MonoBehaviour {
 	/// Reads one channel's two hex digits from an "rrggbb" string: index 0 is red, 1 green, 2 blue.
 	/// "ff8000" gives 255, 128, 0. Shorter or non-hex strings throw.
 	/// </summary>
-	static byte getIntColor(string st, int color) {
-	    return (byte)int.Parse(st.Substring(color * 2, 2), System.Globalization.NumberStyles.HexNumber);
+	static byte getIntColor(string hex, int channel) {
+	    return (byte)int.Parse(hex.Substring(channel * 2, 2), System.Globalization.NumberStyles.HexNumber);
 	}
 	public static Color getColor(string key) {
 		string color = JsonTools.getStringColor(key);

@@ -27,8 +27,8 @@ public class ColorTool2D : MonoBehaviour {
 	/// Reads one channel's two hex digits from an "rrggbb" string: index 0 is red, 1 green, 2 blue.
 	/// "00ff40" gives 0, 255, 64. Bad input throws.
 	/// </summary>
-	static byte getIntColor(string st, int color) {
-	    return (byte)int.Parse(st.Substring(color * 2, 2), System.Globalization.NumberStyles.HexNumber);
+	static byte getIntColor(string hex, int channel) {
+	    return (byte)int.Parse(hex.Substring(channel * 2, 2), System.Globalization.NumberStyles.HexNumber);
 	}
 	public static Color getColor(string key) {
 		string color = JsonTools.getStringColor(key);

@@ -13,7 +13,7 @@ public class SmallObstacle : MonoBehaviour {
 	private float max_rotation = 5f;
 	private float rotation = 1f;
 	private float translation;
-	private float  k = 0.01f;
+	private float  translation_step = 0.01f;
 	private int direction = 1;
 	private Cube CubeScript;
 	// Use this for initialization
@@ -42,10 +42,10 @@ public class SmallObstacle : MonoBehaviour {
 				translation = 0f;
 				direction = direction * -1;
 			}
-			// k is a fixed step per frame, so the drift speed depends on frame rate.
-			transform.Translate(direction * k, 0f, 0f);
+			// translation_step is a fixed step per frame, so the drift speed depends on frame rate.
+			transform.Translate(direction * translation_step, 0f, 0f);
 			// translation is the signed offset drifted since the last reset.
-			translation += direction * k;
+			translation += direction * translation_step;
 
 		}
 	}
