@@ -50,8 +50,7 @@ public class ControlPlayer : MonoBehaviour {
 	virtual protected void Move(Directrion d) {
 		// step is a speed in units per second, scaled here by frame time.
 		float step = (d==Directrion.Right)?this.step:(-1f)*this.step;
-		Vector2 newPosition = new Vector3(transform.position.x + step*Time.deltaTime, transform.position.y);
-		transform.position = newPosition;
+		transform.position = new Vector3(transform.position.x + step*Time.deltaTime, transform.position.y);
 	}
 	
 	virtual protected Directrion BallSideCheck() {
